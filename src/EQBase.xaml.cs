@@ -389,6 +389,12 @@ namespace Tiger.Gui.UserControls
         {
             if (gridBackImage != null)
             {
+                using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+                {
+                    gridBackImage.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                    stream.Position = 0;
+                    g.DrawImage(System.Windows.Media.Imaging.BitmapFrame.Create(stream, System.Windows.Media.Imaging.BitmapCreateOptions.None, System.Windows.Media.Imaging.BitmapCacheOption.OnLoad), GridRect);
+                }
             }
             else
             {
