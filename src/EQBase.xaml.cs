@@ -348,16 +348,15 @@ namespace Tiger.Gui.UserControls
 
         private float[] GetArrayByMaxMinStep(float min, float max, float step)
         {
-            // Rejects a step that points away from max. A zero step is rejected only when min <
-            // max; if min equals max the loop never runs and the result is just { max }.
-            if ((min < max && step <= 0) || (min > max && step > 0))
+            // Rejects a zero step or one that points away from max; if min equals max the loop
+            // never runs and the result is just { max }.
+            if ((min < max && step <= 0) || (min > max && step >= 0))
                 throw new Exception(string.Format("参数错误. 最小值: {0}, 最大值{1}, 步长{2}.", min, max, step));
             List<float> list = new List<float>();
-            // Accumulating a float step can drift, so the values near max may not be exact
-            // multiples of the step. max is always appended last even if the previous entry is
-            // very close to it.
-            for (float o = min; step > 0 ? o < max : o > max; o += step)
-                list.Add(o);
+            // Each value is computed from min and its index, so float rounding does not pile up.
+            // max is always appended last.
+            for (int i = 0; step > 0 ? min + step * i < max : min + step * i > max; i++)
+                list.Add(min + step * i);
             list.Add(max);
             return list.ToArray();
         }
