@@ -627,10 +627,8 @@ namespace Tiger.Gui.UserControls
             for (int i = 0; i < VerticalMarkValuePoints.Length; i++)
             {
                 string s = GetMarkString(VerticalMarkValuePoints[i]);
-                // The label is measured with GDI TextRenderer in the control font but drawn with
-                // Tahoma at size 20. Centering therefore uses a width that can differ from the
-                // width actually drawn.
-                System.Drawing.Size w = System.Drawing.Size.Ceiling(System.Windows.Forms.TextRenderer.MeasureText(s, new System.Drawing.Font(this.FontFamily.ToString(), (float)this.FontSize)));
+                // The label is measured in the Tahoma 20 it is drawn with, so it centres on its column.
+                FormattedText w = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
 
                 if ((MarkAround & AnchorStyles.Bottom) == AnchorStyles.Bottom)
                 {
@@ -661,7 +659,7 @@ namespace Tiger.Gui.UserControls
 
             // Measuring "##" gives a fixed label height, so every gain label is centred the same
             // way on its row.
-            System.Drawing.Size valueSize = System.Drawing.Size.Ceiling(System.Windows.Forms.TextRenderer.MeasureText("##", new System.Drawing.Font(this.FontFamily.ToString(), (float)this.FontSize)));
+            FormattedText valueSize = new FormattedText("##", System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
             for (int i = 0; i < HorizontalMarkValuePoints.Length; i++)
             {
                 float gain = HorizontalMarkValuePoints[i];
@@ -676,7 +674,7 @@ namespace Tiger.Gui.UserControls
                 {
                     // The width is measured per label here, so left labels end flush against the
                     // grid edge.
-                    System.Drawing.SizeF w = System.Windows.Forms.TextRenderer.MeasureText(s, new System.Drawing.Font(this.FontFamily.ToString(), (float)this.FontSize));
+                    FormattedText w = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
                     g.DrawText(new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush), new Point(left - w.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
                 }
             }
