@@ -632,11 +632,11 @@ namespace Tiger.Gui.UserControls
 
                 if ((MarkAround & AnchorStyles.Bottom) == AnchorStyles.Bottom)
                 {
-                    g.DrawText(new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush), new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, bottom));
+                    g.DrawText(w, new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, bottom));
                 }
                 if ((MarkAround & AnchorStyles.Top) == AnchorStyles.Top)
                 {
-                    g.DrawText(new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush), new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, top - w.Height));
+                    g.DrawText(w, new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, top - w.Height));
                 }
             }
         }
@@ -675,7 +675,7 @@ namespace Tiger.Gui.UserControls
                     // The width is measured per label here, so left labels end flush against the
                     // grid edge.
                     FormattedText w = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
-                    g.DrawText(new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush), new Point(left - w.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
+                    g.DrawText(w, new Point(left - w.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
                 }
             }
         }
