@@ -19,7 +19,7 @@ namespace Tiger.Gui.UserControls
         Pen gridPen = new Pen(Brushes.Green, 1);
         protected Pen LinePen = new Pen(Brushes.LightGray, 1.5);
         protected Pen CurrentLinePen = new Pen(Brushes.Red, 2);
-        SolidColorBrush gridBursh = new SolidColorBrush(Brushes.LightSteelBlue.Color);
+        SolidColorBrush gridBrush = new SolidColorBrush(Brushes.LightSteelBlue.Color);
         SolidColorBrush markBrush = new SolidColorBrush(Brushes.White.Color);
         AnchorStyles markAround = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
         Padding gridMargin = new Padding(30, 10, 30, 20);
@@ -135,10 +135,10 @@ namespace Tiger.Gui.UserControls
         [Category("CurveDiagram")]
         public System.Windows.Media.Color GridBackColor
         {
-            get { return gridBursh.Color; }
+            get { return gridBrush.Color; }
             set
             {
-                gridBursh.Color = value;
+                gridBrush.Color = value;
                 this.InvalidateVisual();
             }
         }
@@ -405,7 +405,7 @@ namespace Tiger.Gui.UserControls
 
         void DrawGridRect(DrawingContext g)
         {
-            g.DrawRectangle(gridBursh, gridPen, GridRect);
+            g.DrawRectangle(gridBrush, gridPen, GridRect);
         }
 
         private void UpdateVerticalBisectrixPoints()
@@ -583,8 +583,8 @@ namespace Tiger.Gui.UserControls
         {
             get
             {
-                Rect orignal = GridRect;
-                Rect r = new Rect(orignal.X + gridPadding.Left, orignal.Y + gridPadding.Top, orignal.Width - gridPadding.Left - gridPadding.Right, orignal.Height - gridPadding.Top - gridPadding.Bottom);
+                Rect original = GridRect;
+                Rect r = new Rect(original.X + gridPadding.Left, original.Y + gridPadding.Top, original.Width - gridPadding.Left - gridPadding.Right, original.Height - gridPadding.Top - gridPadding.Bottom);
                 return r;
             }
         }
@@ -628,15 +628,15 @@ namespace Tiger.Gui.UserControls
             {
                 string s = GetMarkString(VerticalMarkValuePoints[i]);
                 // The label is measured in the Tahoma 20 it is drawn with, so it centres on its column.
-                FormattedText w = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
+                FormattedText text = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
 
                 if ((MarkAround & AnchorStyles.Bottom) == AnchorStyles.Bottom)
                 {
-                    g.DrawText(w, new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, bottom));
+                    g.DrawText(text, new Point(VerticalMarkValuePoints_Position[i] - text.Width / 2, bottom));
                 }
                 if ((MarkAround & AnchorStyles.Top) == AnchorStyles.Top)
                 {
-                    g.DrawText(w, new Point(VerticalMarkValuePoints_Position[i] - w.Width / 2, top - w.Height));
+                    g.DrawText(text, new Point(VerticalMarkValuePoints_Position[i] - text.Width / 2, top - text.Height));
                 }
             }
         }
@@ -674,8 +674,8 @@ namespace Tiger.Gui.UserControls
                 {
                     // The width is measured per label here, so left labels end flush against the
                     // grid edge.
-                    FormattedText w = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
-                    g.DrawText(w, new Point(left - w.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
+                    FormattedText text = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
+                    g.DrawText(text, new Point(left - text.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
                 }
             }
         }
