@@ -448,8 +448,7 @@ namespace Tiger.Gui.UserControls
 
         private float GetVerticalPointByFreq(float freq)
         {
-            float result = GetPointByValue(freq, VerticalBisectrixPoints_Feqr, VerticalBisectrixPoints_Position);
-            return result;
+            return GetPointByValue(freq, VerticalBisectrixPoints_Feqr, VerticalBisectrixPoints_Position);
         }
 
         private float GetHorizontalPointByGain(float gain)
@@ -469,11 +468,7 @@ namespace Tiger.Gui.UserControls
 
         public Point GetPointByFreqGain(float freq, float gain)
         {
-            System.Drawing.PointF pointF = new System.Drawing.PointF(GetVerticalPointByFreq(freq),
-                GetHorizontalPointByGain(gain));
-            System.Drawing.Point p =
-            new System.Drawing.Point((int)pointF.X, (int)pointF.Y);
-            return new Point(p.X, p.Y);
+            return new Point((int)GetVerticalPointByFreq(freq), (int)GetHorizontalPointByGain(gain));
         }
 
 
@@ -499,7 +494,7 @@ namespace Tiger.Gui.UserControls
             {
                 return 0;
             }
-            value = (float)Math.Max(minValue, Math.Min(value, maxValue));
+            value = Math.Max(minValue, Math.Min(value, maxValue));
             // The last entry has no following segment for GetValueRegionIndex to match, so it is
             // answered directly. A value clamped to the far end of the axis lands here.
             if (value == valueRegion[valueRegion.Length - 1])
@@ -520,8 +515,7 @@ namespace Tiger.Gui.UserControls
 
                     // Linear interpolation inside one segment. For example, with frequencies 100
                     // and 200 at x = 80 and 120, a value of 150 gives 80 + (40 / 100) * 50 = 100.
-                    float result = (a + (b - a) / (d - c) * v);
-                    return result;
+                    return a + (b - a) / (d - c) * v;
                 }
                 else return 0;
             }
@@ -570,9 +564,8 @@ namespace Tiger.Gui.UserControls
                 // Uses Width and Height rather than the actual size, so these must be set
                 // explicitly. When they are NaN the rectangle is NaN as well. A negative width or
                 // height throws.
-                Rect r = new Rect(new System.Windows.Point(gridMargin.Left, gridMargin.Top),
+                return new Rect(new System.Windows.Point(gridMargin.Left, gridMargin.Top),
                     new Size(Width - gridMargin.Left - gridMargin.Right, Height - gridMargin.Top - gridMargin.Bottom));
-                return r;
             }
         }
 
@@ -584,8 +577,7 @@ namespace Tiger.Gui.UserControls
             get
             {
                 Rect original = GridRect;
-                Rect r = new Rect(original.X + gridPadding.Left, original.Y + gridPadding.Top, original.Width - gridPadding.Left - gridPadding.Right, original.Height - gridPadding.Top - gridPadding.Bottom);
-                return r;
+                return new Rect(original.X + gridPadding.Left, original.Y + gridPadding.Top, original.Width - gridPadding.Left - gridPadding.Right, original.Height - gridPadding.Top - gridPadding.Bottom);
             }
         }
 
