@@ -658,15 +658,15 @@ namespace Tiger.Gui.UserControls
                 // Non-negative gains get an explicit "+" sign, so 0 reads "+0". Negative values
                 // already carry their "-".
                 string s = (gain >= 0 ? "+" : "") + gain;
+                FormattedText text = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
                 if ((MarkAround & AnchorStyles.Right) == AnchorStyles.Right)
                 {
-                    g.DrawText(new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush), new Point(right, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
+                    g.DrawText(text, new Point(right, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
                 }
                 if ((MarkAround & AnchorStyles.Left) == AnchorStyles.Left)
                 {
                     // The width is measured per label here, so left labels end flush against the
                     // grid edge.
-                    FormattedText text = new FormattedText(s, System.Globalization.CultureInfo.CurrentCulture, this.FlowDirection, new Typeface("Tahoma"), 20, this.markBrush);
                     g.DrawText(text, new Point(left - text.Width, HorizontalBisectrixPoints_Position[i] - valueSize.Height / 2));
                 }
             }
